@@ -13,7 +13,7 @@ namespace hddbench
             String myFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 
             // append bench folder
-            myFolder += "\\HddBenchTestFolder";
+            myFolder = Path.Combine(myFolder, "HddBenchTestFolder");
 
             // instantiate stop watch
             Stopwatch stopWatch = new Stopwatch();
@@ -42,10 +42,10 @@ namespace hddbench
                 String nameText = Path.GetRandomFileName();
                 
                 // append bench folder
-                String fullName = myFolder + "\\" + nameText;
+                String fullName = Path.Combine(myFolder, nameText);
 
                 // create file
-                File.Create(fullName);
+                File.Create(fullName).Close();
 
                 if (i == 10000)
                 {
